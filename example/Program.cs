@@ -53,7 +53,7 @@ SpriteRenderer Part(int width, int height)
 
 MSlider Slider(float x, bool isVertical, float defaultValue)
 {
-	MSlider slider = new MSlider { renderer = new SpriteRenderer { sortingLayerName = "UI", sortingOrder = 5 }, fill = Part(200, 20), point = Part(20, 20),
+	MSlider slider = new MSlider { renderer = new SpriteRenderer { sortingLayerName = "UI", sortingOrder = 5 }, fill = isVertical ? Part(20, 200) : Part(200, 20), point = Part(20, 20),
 		leftarrow = Part(10, 10), rightarrow = Part(10, 10), is_touchable = true, is_vertical = isVertical, DefaultValue = defaultValue,
 		onUpdate = target => Console.WriteLine("onUpdate: " + target.value) };
 	slider.transform.position = new Vector3(x, 0);
@@ -64,6 +64,6 @@ MSlider Slider(float x, bool isVertical, float defaultValue)
 void Show(MSlider slider)
 {
 	Vector3 handle = slider.point.transform.localPosition;
-	Console.WriteLine($"{(slider.is_vertical ? "vertical slider" : "slider")}: value {slider.value}, fill {slider.fill.sprite.rect.width} pivot x {slider.fill.sprite.pivot.x}, handle ({handle.x}, {handle.y}), arrows"
+	Console.WriteLine($"{(slider.is_vertical ? "vertical slider" : "slider")}: value {slider.value}, fill {slider.fill.sprite.rect.width}x{slider.fill.sprite.rect.height} pivot ({slider.fill.sprite.pivot.x}, {slider.fill.sprite.pivot.y}), handle ({handle.x}, {handle.y}), arrows"
 		+ (slider.leftarrow.renderer.enabled ? " left" : "") + (slider.rightarrow.renderer.enabled ? " right" : ""));
 }

@@ -140,17 +140,17 @@ public class MSlider : MUIComponent
 				}
 				fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(halfWidth / width, 0.5f));
 			} else {
-				float halfWidth = fillWidth * 0.5f;
+				float halfWidth = fillHeight * 0.5f;
 				float drawWidth = Mathf.Min(halfWidth, Mathf.Max(-halfWidth, difference.y/this.transform.localScale.y/MApplication.instance.scaleFactor));
 				float width = Mathf.Max(1,halfWidth + drawWidth);
-				this._value = Mathf.Max(0, Mathf.Min(1, width / fillWidth));
+				this._value = Mathf.Max(0, Mathf.Min(1, width / fillHeight));
 
-				Rect zeroavatar = new Rect(0, 0, width, fillHeight);
+				Rect zeroavatar = new Rect(0, 0, fillWidth, width);
 				if (point != null) 
 				{
 					point.transform.localPosition = new Vector3(0, (zeroavatar.yMax - fillHeight * 0.5f) / 100);
 				}
-				fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(halfWidth / width, 0.5f));
+				fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(0.5f, halfWidth / width));
 			}
 			// onUpdate fires only on drags, never when value is set in code.
 			if (onUpdate != null) 

@@ -14,14 +14,14 @@ public class MSliderTests
 
 	// A slider as a scene sets it up, 200 pixels long with a 20-pixel handle, at the origin of a
 	// screen 6 world units high.
-	static MSlider Slider(float defaultValue, int screenHeight = 600)
+	static MSlider Slider(float defaultValue, int screenHeight = 600, bool isVertical = false)
 	{
 		Screen.width = screenHeight * 4 / 3;
 		Screen.height = screenHeight;
 		Camera.main = new Camera { orthographicSize = 3 };
 		new MApplication().SendMessage("Awake");
-		MSlider slider = new MSlider { renderer = new SpriteRenderer { sortingLayerName = "UI", sortingOrder = 5 }, fill = Part(200, 20), point = Part(20, 20),
-			leftarrow = Part(10, 10), rightarrow = Part(10, 10), is_touchable = true, DefaultValue = defaultValue };
+		MSlider slider = new MSlider { renderer = new SpriteRenderer { sortingLayerName = "UI", sortingOrder = 5 }, fill = isVertical ? Part(20, 200) : Part(200, 20), point = Part(20, 20),
+			leftarrow = Part(10, 10), rightarrow = Part(10, 10), is_touchable = true, is_vertical = isVertical, DefaultValue = defaultValue };
 		slider.SendMessage("Awake");
 		return slider;
 	}
@@ -65,10 +65,11 @@ public class MSliderTests
 		Assert.Equal(0.5f, slider.point.transform.localPosition.x, 5);
 		Assert.Same(slider, updated);
 
-		slider.is_vertical = true;
-		slider.transform.position = new Vector3(2, 0);
+		slider = Slider(0, isVertical: true);
 		Assert.Equal(0.25f, Drag(slider, 0, 250));
-		Assert.Equal(50, slider.fill.sprite.rect.width);
+		Assert.Equal(new Rect(0, 0, 20, 50), slider.fill.sprite.rect);
+		Assert.Equal(2, slider.fill.sprite.pivot.y);
+		Assert.Equal(-0.5f, slider.point.transform.localPosition.y, 5);
 	}
 
 	[Fact]
