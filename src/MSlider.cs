@@ -67,7 +67,7 @@ public class MSlider : MUIComponent
 				fillWidth = fill.sprite.rect.width;
 				fillHeight = fill.sprite.rect.height;
 			}
-			// Values below 0.001 are raised to it so the pivot division never divides by zero.
+			// Values below 0.001 are raised to it.
 			if (this._value < 0.001f)
 			{
 				this._value = 0.001f;
@@ -97,9 +97,9 @@ public class MSlider : MUIComponent
 				leftarrow.renderer.enabled = true;
 				rightarrow.renderer.enabled = true;
 			}
-			// The pivot x of 0.5/value keeps the cropped sprite's left edge fixed: at value 0.5
-			// the pivot is 1.0, so the half-width fill ends at the slider's centre.
-			fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2((this._value > 0.001f)? 0.5f / this._value : 0.001f, 0.5f));
+			// The pivot x of half the fill over the crop keeps the cropped sprite's left edge fixed:
+			// at value 0.5 the pivot is 1.0, so the half-width fill ends at the slider's centre.
+			fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(fillWidth * 0.5f / zeroavatar.width, 0.5f));
 		}
 	}
 
