@@ -74,17 +74,17 @@ public class MSlider : MUIComponent
 			}
 			// Width is floored at 1 pixel because Sprite.Create needs a non-empty rect; value
 			// 0.001 on a 200-pixel fill still gives 1 pixel.
-			Rect zeroavatar = new Rect(0, 0, Mathf.Max(1, this._value * fillWidth), fillHeight);
+			Rect crop = new Rect(0, 0, Mathf.Max(1, this._value * fillWidth), fillHeight);
 			if (point != null) {
 			//　プログレスバー中心位置
-				if (Mathf.Abs(zeroavatar.xMax - fillWidth) >= fillWidth * (1-point.sprite.rect.width*0.4f/fillWidth)) {
+				if (Mathf.Abs(crop.xMax - fillWidth) >= fillWidth * (1-point.sprite.rect.width*0.4f/fillWidth)) {
 					// Positions divide by 100, matching pixels to world units at 100 pixels per
 					// unit.
 					point.transform.localPosition = new Vector3((fillWidth*point.sprite.rect.width*0.4f/fillWidth - fillWidth * 0.5f) / 100, 0);
-				} else if (Mathf.Abs(zeroavatar.xMax-fillWidth) <= fillWidth*point.sprite.rect.width*0.4f/fillWidth) {
+				} else if (Mathf.Abs(crop.xMax-fillWidth) <= fillWidth*point.sprite.rect.width*0.4f/fillWidth) {
 					point.transform.localPosition = new Vector3((fillWidth*(1 - point.sprite.rect.width*0.4f/fillWidth) - fillWidth * 0.5f) / 100, 0);
 				} else {
-					point.transform.localPosition = new Vector3((zeroavatar.xMax - fillWidth * 0.5f) / 100, 0);
+					point.transform.localPosition = new Vector3((crop.xMax - fillWidth * 0.5f) / 100, 0);
 				}
 			}
 			if (leftarrow != null && rightarrow != null && _value <= 0.01f) {
@@ -99,7 +99,7 @@ public class MSlider : MUIComponent
 			}
 			// The pivot x of half the fill over the crop keeps the cropped sprite's left edge fixed:
 			// at value 0.5 the pivot is 1.0, so the half-width fill ends at the slider's centre.
-			fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(fillWidth * 0.5f / zeroavatar.width, 0.5f));
+			fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(fillWidth * 0.5f / crop.width, 0.5f));
 		}
 	}
 
@@ -117,15 +117,15 @@ public class MSlider : MUIComponent
 				// The drag writes _value directly, skipping the setter's 0.001 floor.
 				this._value = Mathf.Max(0, Mathf.Min(1, width / fillWidth));
 
-				Rect zeroavatar = new Rect(0, 0, width, fillHeight);
+				Rect crop = new Rect(0, 0, width, fillHeight);
 				if (point != null) {
 					//プログレスバー中心位置
-					if (Mathf.Abs(zeroavatar.xMax - fillWidth) >= fillWidth * (1-point.sprite.rect.width*0.4f/fillWidth)) {
+					if (Mathf.Abs(crop.xMax - fillWidth) >= fillWidth * (1-point.sprite.rect.width*0.4f/fillWidth)) {
 						point.transform.localPosition = new Vector3((fillWidth*point.sprite.rect.width*0.4f/fillWidth - fillWidth * 0.5f) / 100, 0);
-					} else if (Mathf.Abs(zeroavatar.xMax-fillWidth) <= fillWidth*point.sprite.rect.width*0.4f/fillWidth) {
+					} else if (Mathf.Abs(crop.xMax-fillWidth) <= fillWidth*point.sprite.rect.width*0.4f/fillWidth) {
 						point.transform.localPosition = new Vector3((fillWidth*(1 - point.sprite.rect.width*0.4f/fillWidth) - fillWidth * 0.5f) / 100, 0);
 					} else {
-						point.transform.localPosition = new Vector3((zeroavatar.xMax - fillWidth * 0.5f) / 100, 0);
+						point.transform.localPosition = new Vector3((crop.xMax - fillWidth * 0.5f) / 100, 0);
 					}
 				}
 				if (leftarrow != null && rightarrow != null && _value <= 0.01f) {
@@ -138,19 +138,19 @@ public class MSlider : MUIComponent
 					leftarrow.renderer.enabled = true;
 					rightarrow.renderer.enabled = true;
 				}
-				fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(halfWidth / width, 0.5f));
+				fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(halfWidth / width, 0.5f));
 			} else {
 				float halfWidth = fillHeight * 0.5f;
 				float drawWidth = Mathf.Min(halfWidth, Mathf.Max(-halfWidth, difference.y/this.transform.localScale.y/MApplication.instance.scaleFactor));
 				float width = Mathf.Max(1,halfWidth + drawWidth);
 				this._value = Mathf.Max(0, Mathf.Min(1, width / fillHeight));
 
-				Rect zeroavatar = new Rect(0, 0, fillWidth, width);
+				Rect crop = new Rect(0, 0, fillWidth, width);
 				if (point != null) 
 				{
-					point.transform.localPosition = new Vector3(0, (zeroavatar.yMax - fillHeight * 0.5f) / 100);
+					point.transform.localPosition = new Vector3(0, (crop.yMax - fillHeight * 0.5f) / 100);
 				}
-				fill.sprite = Sprite.Create(fill.sprite.texture, zeroavatar, new Vector2(0.5f, halfWidth / width));
+				fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(0.5f, halfWidth / width));
 			}
 			// onUpdate fires only on drags, never when value is set in code.
 			if (onUpdate != null) 
