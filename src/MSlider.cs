@@ -140,17 +140,17 @@ public class MSlider : MUIComponent
 				}
 				fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(halfWidth / width, 0.5f));
 			} else {
-				float halfWidth = fillHeight * 0.5f;
-				float drawWidth = Mathf.Min(halfWidth, Mathf.Max(-halfWidth, difference.y/this.transform.localScale.y/MApplication.instance.scaleFactor));
-				float width = Mathf.Max(1,halfWidth + drawWidth);
-				this._value = Mathf.Max(0, Mathf.Min(1, width / fillHeight));
+				float halfHeight = fillHeight * 0.5f;
+				float drawHeight = Mathf.Min(halfHeight, Mathf.Max(-halfHeight, difference.y/this.transform.localScale.y/MApplication.instance.scaleFactor));
+				float height = Mathf.Max(1,halfHeight + drawHeight);
+				this._value = Mathf.Max(0, Mathf.Min(1, height / fillHeight));
 
-				Rect crop = new Rect(0, 0, fillWidth, width);
+				Rect crop = new Rect(0, 0, fillWidth, height);
 				if (point != null) 
 				{
 					point.transform.localPosition = new Vector3(0, (crop.yMax - fillHeight * 0.5f) / 100);
 				}
-				fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(0.5f, halfWidth / width));
+				fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(0.5f, halfHeight / height));
 			}
 			// onUpdate fires only on drags, never when value is set in code.
 			if (onUpdate != null) 
