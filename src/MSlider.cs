@@ -121,11 +121,11 @@ public class MSlider : MUIComponent
 				if (point != null) {
 					//プログレスバー中心位置
 					if (Mathf.Abs(crop.xMax - fillWidth) >= fillWidth * (1-point.sprite.rect.width*0.4f/fillWidth)) {
-						point.transform.localPosition = new Vector3((fillWidth*point.sprite.rect.width*0.4f/fillWidth - fillWidth * 0.5f) / 100, 0);
+						point.transform.localPosition = new Vector3((fillWidth*point.sprite.rect.width*0.4f/fillWidth - halfWidth) / 100, 0);
 					} else if (Mathf.Abs(crop.xMax-fillWidth) <= fillWidth*point.sprite.rect.width*0.4f/fillWidth) {
-						point.transform.localPosition = new Vector3((fillWidth*(1 - point.sprite.rect.width*0.4f/fillWidth) - fillWidth * 0.5f) / 100, 0);
+						point.transform.localPosition = new Vector3((fillWidth*(1 - point.sprite.rect.width*0.4f/fillWidth) - halfWidth) / 100, 0);
 					} else {
-						point.transform.localPosition = new Vector3((crop.xMax - fillWidth * 0.5f) / 100, 0);
+						point.transform.localPosition = new Vector3((crop.xMax - halfWidth) / 100, 0);
 					}
 				}
 				if (leftarrow != null && rightarrow != null && _value <= 0.01f) {
@@ -148,7 +148,7 @@ public class MSlider : MUIComponent
 				Rect crop = new Rect(0, 0, fillWidth, height);
 				if (point != null) 
 				{
-					point.transform.localPosition = new Vector3(0, (crop.yMax - fillHeight * 0.5f) / 100);
+					point.transform.localPosition = new Vector3(0, (crop.yMax - halfHeight) / 100);
 				}
 				fill.sprite = Sprite.Create(fill.sprite.texture, crop, new Vector2(0.5f, halfHeight / height));
 			}
